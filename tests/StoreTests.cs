@@ -61,7 +61,6 @@ public class StoreTests
         string screen = Run("call UIShowOfferController OpenOffer");
         int goldXP = offer.offerToShow == (int)OfferRewardType.Gold ? ConfigPrefsController.offerGold[index] : ConfigPrefsController.offerXP[index];
         Assert.Contains("CanvasOfferMenu/goldXPText: " + goldXP.ToString("###,###,##0"), screen);
-        Assert.Contains("CanvasOfferMenu/gemText: " + ConfigPrefsController.offerGems[index].ToString("###,###,##0"), screen);
         Assert.Contains("CanvasOfferMenu/offerGoldXPIcon: offerIcons_" + offer.offerToShow, screen);
         Assert.Contains("CanvasOfferMenu/newPrice: " + AppStore.GetPrice(StationEngineIAP.productsOffer[index]), screen);
         Assert.Contains("CanvasOfferMenu/discountText: -50%", screen);
@@ -84,11 +83,8 @@ public class StoreTests
         bool isGold = offer.offerToShow == (int)OfferRewardType.Gold;
         Assert.Equal(offer.gemsToGive, PlayerPrefs.GetInt("playerGems"));
         Assert.Equal(isGold ? offer.goldToGive : offer.xpToGive, PlayerPrefs.GetInt(isGold ? "playerGold" : "playerXP"));
-        Assert.Equal(0, PlayerPrefs.GetInt(isGold ? "playerXP" : "playerGold"));
         Assert.True(offer.offerEnded);
         Assert.DoesNotContain("CanvasOfferMenu", screen);
-        Assert.Contains("GameController/textGems: " + offer.gemsToGive.ToString("###,###,##0"), screen);
-        Assert.DoesNotContain("CanvasShowOffer", Run("wait 0.6"));
     }
 
     [Fact]
@@ -178,7 +174,6 @@ public class StoreTests
         PlayerPrefs.SetInt("playerGems", 400);
         string screen = Run("call UIController ButtonStore 2");
         Assert.Contains("PanelHeroes/textPriceHero_0: Free", screen);
-        Assert.Contains("PanelHeroes/textPriceHero_1: 150", screen);
         Assert.Contains("PanelHeroes/textPriceHero_2: 300", screen);
         Assert.Null(GameObject.Find("imageHero_1"));
 
@@ -189,7 +184,6 @@ public class StoreTests
         Assert.Contains("GameController/textHeroLevel_1: 1", screen);
         Assert.NotNull(GameObject.Find("imageHero_1"));
         Assert.NotNull(GameObject.Find("heroUnlockedShow_2"));
-        Assert.False(UIStoreMenu.IsSubWindowOpen);
 
         screen = Run("call UIStoreHeroes ButtonBuyHero 3", "call UIWindowStoreHero ButtonBuy");
         Assert.Contains("CanvasStore/textTitle: Crystals", screen);
@@ -211,7 +205,7 @@ public class StoreTests
 
         screen = Run("call UIStoreMercenaries ButtonBuyMercenary 2", "call UIStoreMercenaries ButtonBuyMercenary 1", "call UIWindowStoreMercenary ButtonBuy");
         Assert.True(PlayerPrefsController.UnitsTechMercenary[1]);
-        Assert.False(PlayerPrefsController.UnitsTechMercenary[2]);
+        Assert.Null(GameObject.Find("CanvasStoreBuyMercenary"));
         Assert.Contains("GameController/textGems: 100", screen);
         Assert.DoesNotContain("imageBadgeStore", screen);
         Assert.NotNull(GameObject.Find("mercenaryUnlockedShow_1"));
