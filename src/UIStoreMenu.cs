@@ -310,8 +310,9 @@ public class UIStoreMenu : MonoBehaviour
         }
 
         // These IAP slots are hidden by name after creation; GameObject.Find throws if any of them
-        // is missing or already inactive.
-        if (panelIAP != null)
+        // is missing or already inactive, so only a new crystals panel is searched (an old one's
+        // Destroy waits for the end of the frame).
+        if (panelSelected == WindowPanel.Crystals)
         {
             GameObject.Find("IAP_3").SetActive(false);
             GameObject.Find("IAP_4").SetActive(false);

@@ -31,6 +31,8 @@ namespace UnityEngine
                 if (c != null && c.started && c.gameObject.activeInHierarchy) c.Send("Update");
             LeanTween.update(deltaTime);
             Input.down.Clear();
+            foreach (GameObject g in Object.doomed.ToList()) g.DestroyTree();
+            Object.doomed.Clear();
         }
     }
 
@@ -49,7 +51,9 @@ namespace UnityEngine
             (original as GameObject)?.SetActive(true);
             return original;
         }
-        public static void Destroy(Object obj) => (obj as GameObject)?.DestroyTree();
+        // As in Unity, destruction waits for the end of the frame.
+        internal static readonly List<GameObject> doomed = new List<GameObject>();
+        public static void Destroy(Object obj) => doomed.Add((GameObject)obj);
         public static T FindObjectOfType<T>() where T : Object =>
             GameObject.live.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
     }
@@ -268,7 +272,7 @@ namespace UnityEngine.SceneManagement
         // Destroys the scene's objects; the start then builds the new scene.
         public static void LoadScene(string sceneName)
         {
-            foreach (GameObject g in GameObject.live.ToList()) Object.Destroy(g);
+            foreach (GameObject g in GameObject.live.ToList()) g.DestroyTree();
             activeScene.name = sceneName;
         }
     }
