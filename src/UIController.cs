@@ -40,7 +40,7 @@ public class UIController : MonoBehaviour
     }
     public void ButtonStore(int panelIndex)
     {
-        GameObject obj = Instantiate(Resources.Load("UI/WindowStore/" + "CanvasStore")) as GameObject;
+        GameObject obj = Instantiate(Resources.Load("UI/WindowStore/CanvasStore")) as GameObject;
         obj.GetComponent<UIStoreMenu>().Initialize(panelIndex, GetComponent<MainController>(), null, StationInjector.the.InjectInstance<SfxUIController>(), GetComponent<CardsController>());
         Touch_Battle.IsWindowBigOpen = true;
     }

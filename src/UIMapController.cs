@@ -55,7 +55,7 @@ public class UIMapController : MonoBehaviour
     }
     public void ButtonStore(int panelIndex)
     {
-        GameObject obj = Instantiate(Resources.Load("UI/WindowStore/" + "CanvasStore")) as GameObject;
+        GameObject obj = Instantiate(Resources.Load("UI/WindowStore/CanvasStore")) as GameObject;
         obj.GetComponent<UIStoreMenu>().Initialize(panelIndex, null, this, StationInjector.the.InjectInstance<SfxUIController>(), null);
         Touch_Map.IsWindowOpen = true;
     }

@@ -47,7 +47,7 @@ public class UIStoreHeroes : MonoBehaviour
             // still play the click sound but do nothing.
             if (!IsUnlockingTutorial || (IsUnlockingTutorial && heroIndex == 2))
             {
-                GameObject obj = Instantiate(Resources.Load("UI/WindowStore/" + "CanvasStoreBuyHero")) as GameObject;
+                GameObject obj = Instantiate(Resources.Load("UI/WindowStore/CanvasStoreBuyHero")) as GameObject;
                 UIWindowStoreHero storeHero = obj.GetComponent<UIWindowStoreHero>();
                 storeHero.Initialize(uiStoreMenu, uiStoreMenu.SfxUIController, heroIndex);
             }

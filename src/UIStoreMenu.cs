@@ -246,25 +246,25 @@ public class UIStoreMenu : MonoBehaviour
         switch (panelSelected)
         {
             case WindowPanel.Crystals:
-                panelIAP = Instantiate(Resources.Load("UI/WindowStore/" + "PanelIAPs")) as GameObject;
+                panelIAP = Instantiate(Resources.Load("UI/WindowStore/PanelIAPs")) as GameObject;
                 panel = panelIAP.GetComponent<RectTransform>();
                 uiStoreIAPs = panelIAP.GetComponent<UIStoreIAPs>();
                 uiStoreIAPs.Initialize(sfxUIController);
                 break;
             case WindowPanel.Chests:
-                panelChest = Instantiate(Resources.Load("UI/WindowStore/" + "PanelChests")) as GameObject;
+                panelChest = Instantiate(Resources.Load("UI/WindowStore/PanelChests")) as GameObject;
                 panel = panelChest.GetComponent<RectTransform>();
                 uiStoreChests = panelChest.GetComponent<UIStoreChests>();
                 uiStoreChests.Initialize(this, sfxUIController);
                 break;
             case WindowPanel.Heroes:
-                panelHeroes = Instantiate(Resources.Load("UI/WindowStore/" + "PanelHeroes")) as GameObject;
+                panelHeroes = Instantiate(Resources.Load("UI/WindowStore/PanelHeroes")) as GameObject;
                 panel = panelHeroes.GetComponent<RectTransform>();
                 uiStoreHeroes = panelHeroes.GetComponent<UIStoreHeroes>();
                 uiStoreHeroes.Initialize(this, sfxUIController);
                 break;
             case WindowPanel.Mercenaries:
-                panelMercenaries = Instantiate(Resources.Load("UI/WindowStore/"+"PanelMercenaries")) as GameObject;
+                panelMercenaries = Instantiate(Resources.Load("UI/WindowStore/PanelMercenaries")) as GameObject;
                 panel = panelMercenaries.GetComponent<RectTransform>();
                 uiStoreMercenaries = panelMercenaries.GetComponent<UIStoreMercenaries>();
                 uiStoreMercenaries.Initialize(this, sfxUIController);

@@ -41,7 +41,7 @@ public class UIStoreMercenaries : MonoBehaviour
             sfxUIController.PlaySound(SfxUI.ClickDefault);
             if (PlayerPrefs.GetInt("playerGems") >= ConfigPrefsController.storePriceMercenary[mercenaryIndex])
             {
-                GameObject obj = Instantiate(Resources.Load("UI/WindowStore/" + "CanvasStoreBuyMercenary")) as GameObject;
+                GameObject obj = Instantiate(Resources.Load("UI/WindowStore/CanvasStoreBuyMercenary")) as GameObject;
                 UIWindowStoreMercenary storeMercenary = obj.GetComponent<UIWindowStoreMercenary>();
                 storeMercenary.Initialize(uiStoreMenu, uiStoreMenu.SfxUIController, mercenaryIndex);
             }
@@ -86,7 +86,7 @@ public class UIStoreMercenaries : MonoBehaviour
                     textRequirementMercenary[i].gameObject.SetActive(true);
                     // The "###.#" format drops leading zeros and trailing zero decimals, so 0
                     // becomes an empty string before "%" and 50 shows as "50%".
-                    textRequirementMercenary[i].text = I2.Loc.ScriptLocalization.Get("STORE/character_requirement") + " " + ConfigPrefsController .storeRequirementMercenary[i].ToString("###.#")+ "%";
+                    textRequirementMercenary[i].text = I2.Loc.ScriptLocalization.Get("STORE/character_requirement") + " " + ConfigPrefsController.storeRequirementMercenary[i].ToString("###.#")+ "%";
                     mercenaryUnlockedShow[i].SetActive(false);
                     mercenaryUnlockedHide[i].SetActive(false);
                 }
