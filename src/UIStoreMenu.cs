@@ -113,13 +113,13 @@ public class UIStoreMenu : MonoBehaviour
         // and the GetComponent call below throws.
         switch (chestIndex)
         {
-            case (int)WindowPanel.Crystals: // Bronze
+            case 0: // Bronze
                 obj = Instantiate(Resources.Load("Canvas/Chest/BronzeChest")) as GameObject;
                 break;
-            case (int)WindowPanel.Chests: // Silver
+            case 1: // Silver
                 obj = Instantiate(Resources.Load("Canvas/Chest/SilverChest")) as GameObject;
                 break;
-            case (int)WindowPanel.Heroes: // Gold
+            case 2: // Gold
                 obj = Instantiate(Resources.Load("Canvas/Chest/GoldChest")) as GameObject;
                 break;
         }
@@ -281,7 +281,7 @@ public class UIStoreMenu : MonoBehaviour
         {
             for (int i = 0; i < buttonPanel.Length; i++)
             {
-                if (i != 2)
+                if (i != (int)WindowPanel.Heroes)
                 {
                     buttonPanel[i].gameObject.SetActive(false);
                 }
@@ -292,7 +292,7 @@ public class UIStoreMenu : MonoBehaviour
         {
             for (int i = 0; i < buttonPanel.Length; i++)
             {
-                if (i == 2)
+                if (i == (int)WindowPanel.Heroes)
                 {
                     // Outside the tutorial the heroes tab shows only once hero 2 is unlocked, i.e.
                     // after the tutorial purchase.
