@@ -58,10 +58,10 @@ public class UIStoreHeroes : MonoBehaviour
         if (IsUnlockingTutorial)
         {
             Color start = new Color(1, 1, 1, 0.1f);
-            Color fim = new Color(1, 1, 1, 0.5f);
+            Color end = new Color(1, 1, 1, 0.5f);
             // Ping-pongs the glow alpha between 0.1 and 0.5 over one second; ignoring time scale
             // keeps it running even if the game is paused.
-            LeanTween.value(gameObject, start, fim, 1).setOnUpdate((Color val) =>
+            LeanTween.value(gameObject, start, end, 1).setOnUpdate((Color val) =>
             {
                 imageGlowHero.color = val;
             }

@@ -148,8 +148,8 @@ public class UIStoreMenu : MonoBehaviour
             {
                 UpgradesController upgradesController = mainController.GetComponent<UpgradesController>();
                 upgradesController.SetHeroes();
-                UIController uIController = mainController.GetComponent<UIController>();
-                uIController.UpdateUIUpgrade();
+                UIController uiController = mainController.GetComponent<UIController>();
+                uiController.UpdateUIUpgrade();
             }
         }
         if(UIMapController._instance != null)
@@ -342,11 +342,11 @@ public class UIStoreMenu : MonoBehaviour
         if (isSet)
         {
             imageGlowSubtitle.enabled = true;
-            Color start = new Color(1, 1, 1, 0.5f);
-            Color fim = new Color(1, 1, 1, 1f);
+            Color faded = new Color(1, 1, 1, 0.5f);
+            Color full = new Color(1, 1, 1, 1f);
             // Tweens from full to half alpha over 0.5 s in ping-pong; turning it off cancels every
             // tween on that object.
-            LeanTween.value(imageGlowSubtitle.gameObject, fim, start, 0.5f).setOnUpdate((Color val) =>
+            LeanTween.value(imageGlowSubtitle.gameObject, full, faded, 0.5f).setOnUpdate((Color val) =>
             {
                 imageGlowSubtitle.color = val;
             }
