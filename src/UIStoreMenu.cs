@@ -173,7 +173,7 @@ public class UIStoreMenu : MonoBehaviour
         PlayerPrefsController.UnitsTechMercenary[mercenaryIndex] = true;
         PlayerPrefsController.SaveJustCharacters();
         GameObject objUnlock = Resources.Load("Canvas/Character/CanvasUnlockMercenary") as GameObject;
-        AnimationUnlockCharacter unlockCharacter = (Instantiate(objUnlock) as GameObject).GetComponent<AnimationUnlockCharacter>();
+        AnimationUnlockCharacter unlockCharacter = Instantiate(objUnlock).GetComponent<AnimationUnlockCharacter>();
         unlockCharacter.Initialize(mercenaryIndex);
         UpdatePanel();
         UpdateGemsUI();

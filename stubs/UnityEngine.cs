@@ -51,6 +51,7 @@ namespace UnityEngine
             (original as GameObject)?.SetActive(true);
             return original;
         }
+        public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
         // As in Unity, destruction waits for the end of the frame.
         internal static readonly List<GameObject> doomed = new List<GameObject>();
         public static void Destroy(Object obj) => doomed.Add((GameObject)obj);
